@@ -1,0 +1,4 @@
+public enum Alignment
+	{
+		None, LeftTop, RightTop, LeftBot, RightBot
+	}
