@@ -36,9 +36,9 @@ public class Player_UI : UnityEngine.MonoBehaviour
 			if(!powerBar.pause_bool&&!powerBar.game_Over)
 				{
 				
-				touchZone = new UnityEngine.Rect(UnityEngine.Screen.width-244*ratio.x-20, UnityEngine.Screen.height-243*ratio.x, 230*ratio.x, 230*ratio.y);
+				touchZone = new UnityEngine.Rect(UnityEngine.Screen.width-244*ratio.x-20, UnityEngine.Screen.height-243*ratio.y, 230*ratio.x, 230*ratio.y);
 				touchZone1= new UnityEngine.Rect(0, UnityEngine.Screen.height-(170*ratio.y+30)*2, 187*ratio.x, 170*ratio.y);
-				touchZone2= new UnityEngine.Rect(0, UnityEngine.Screen.height-198*ratio.x-10, 220*ratio.x, 198*ratio.y);				
+				touchZone2= new UnityEngine.Rect(0, UnityEngine.Screen.height-198*ratio.y-10, 220*ratio.x, 198*ratio.y);				
 				
 				UnityEngine.GUI.DrawTexture(touchZone2, switch_);
 				UnityEngine.GUI.Button(touchZone, string.Empty, fire_);

@@ -12,7 +12,7 @@ public GameObject[] spawn_point;
 
 
 void Start () {
-	int rand = Random.Range(0, obj.Length);
+	rand = Random.Range(0, obj.Length);
 	timer = Delay;
 	 Instantiate(obj[rand], gameObject.transform.position, obj[rand].transform.rotation);
 

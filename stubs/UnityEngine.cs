@@ -212,7 +212,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random random = new System.Random();
+		static System.Random random = new System.Random();
+		public static int seed { set { random = new System.Random(value); } }
 		public static int Range(int min, int max) { return random.Next(min, max); }
 	}
 

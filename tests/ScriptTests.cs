@@ -151,7 +151,7 @@ public class ScriptTests
 	public void HudDrawsUnlessPausedOrOver(bool paused, bool over)
 	{
 		Screen.width = 1920;
-		Screen.height = 1200;
+		Screen.height = 1600;
 		Player_UI hud = Hud();
 		hud.powerBar.pause_bool = paused;
 		hud.powerBar.game_Over = over;
@@ -161,9 +161,9 @@ public class ScriptTests
 			Assert.Empty(GUI.drawn);
 			return;
 		}
-		Assert.Equal(new Rect(0, 893, 330, 297), GUI.drawn[0].rect);
-		Assert.Equal(new Rect(1534, 835.5f, 345, 345), GUI.drawn[1].rect);
-		Assert.Equal(new Rect(0, 630, 280.5f, 255), GUI.drawn[2].rect);
+		Assert.Equal(new Rect(0, 1194, 330, 396), GUI.drawn[0].rect);
+		Assert.Equal(new Rect(1534, 1114, 345, 460), GUI.drawn[1].rect);
+		Assert.Equal(new Rect(0, 860, 280.5f, 340), GUI.drawn[2].rect);
 	}
 
 	[Fact]
@@ -233,6 +233,7 @@ public class ScriptTests
 			spawner.spawn_point[i].transform.position = new Vector3(i, 0, 0);
 		spawner.Delay = 2;
 		Time.deltaTime = 1;
+		Random.seed = 0;
 		spawner.gameObject.SendMessage("Start");
 		Assert.Equal(new Vector3(7, 0, 7), GameObject.scene.Last().transform.position);
 		string made = "";
@@ -243,7 +244,7 @@ public class ScriptTests
 			if (GameObject.scene.Count > count)
 				made += frame + ":" + GameObject.scene.Last().name[0] + GameObject.scene.Last().transform.position.x + " ";
 		}
-		Assert.Equal("3:A0 6:B1 9:A2 12:B0 ", made);
+		Assert.Equal("3:B0 6:A1 9:B2 12:A0 ", made);
 
 		GameObject sixth = new GameObject("Z", "Enemy");
 		for (int frame = 0; frame < 5; frame++)
@@ -251,7 +252,7 @@ public class ScriptTests
 		Assert.Equal(6, GameObject.FindGameObjectsWithTag("Enemy").Length);
 		GameObject.scene.Remove(sixth);
 		spawner.gameObject.SendMessage("Update");
-		Assert.Equal("A(Clone)", GameObject.scene.Last().name);
+		Assert.Equal("B(Clone)", GameObject.scene.Last().name);
 		At(1, 0, GameObject.scene.Last().transform.position);
 	}
 }
