@@ -75,7 +75,7 @@ public class Navigator : MonoBehaviour
 
 	    	public static void AutoResize(int screenWidth, int screenHeight)
 	    		{
-			Vector2 matrix = new Vector2(Screen.width/ float.Parse(screenWidth.ToString()),Screen.height/ float.Parse(screenHeight.ToString()));
+			Vector2 matrix = new Vector2(Screen.width/ (float)screenWidth,Screen.height/ (float)screenHeight);
 			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(matrix.x,matrix.y,1f));
 	    		}
 

@@ -30,8 +30,8 @@ public class Player_UI : UnityEngine.MonoBehaviour
 			{
 			// Scale factors are taken against the 1280x800 layout, so a 1920x1200 screen gives 1.5
 			// on both axes.
-			ratio.x = ((float)UnityEngine.Screen.width/Swidth);
-			ratio.y = ((float)UnityEngine.Screen.height/Sheight);
+			ratio.x = UnityEngine.Screen.width/Swidth;
+			ratio.y = UnityEngine.Screen.height/Sheight;
 			// The buttons and the weapon icon are hidden while paused or after game over.
 			if(!powerBar.pause_bool&&!powerBar.game_Over)
 				{

@@ -1,5 +1,5 @@
-// A stand-in for the Unity engine, which can't run here: only the UnityEngine and UnityScript.Lang
-// members that the scripts in src/ call, plus what a host needs to build a scene and drive it.
+// A stand-in for the Unity engine, which can't run here: only the UnityEngine members
+// that the scripts in src/ call, plus what a host needs to build a scene and drive it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -244,13 +244,5 @@ namespace UnityEngine
 			GUI.matrix = GUI.matrix * Matrix4x4.TRS(new Vector3(pivot.x, pivot.y, 0), new Quaternion { euler = new Vector3(0, 0, angle) }, one)
 				* Matrix4x4.TRS(new Vector3(-pivot.x, -pivot.y, 0), Quaternion.identity, one);
 		}
-	}
-}
-
-namespace UnityScript.Lang
-{
-	public static class UnityBuiltins
-	{
-		public static float parseFloat(int value) { return value; }
 	}
 }
