@@ -49,8 +49,8 @@ public class GUIDE : UnityEngine.MonoBehaviour
 		{
 			// Maps the 1280x800 design layout onto the real screen, with x and y scaled
 			// separately. A 1920x1080 screen gives 1.5 by 1.35, so the aspect ratio can stretch.
-			UnityEngine.Vector2 vector = new UnityEngine.Vector2(UnityEngine.Screen.width / (float)screenWidth, UnityEngine.Screen.height / (float)screenHeight);
-			UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, new UnityEngine.Vector3(vector.x, vector.y, 1.0f));
+			UnityEngine.Vector2 ratio = new UnityEngine.Vector2(UnityEngine.Screen.width / (float)screenWidth, UnityEngine.Screen.height / (float)screenHeight);
+			UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, new UnityEngine.Vector3(ratio.x, ratio.y, 1.0f));
 		}
 	public virtual void Main()
 	{

@@ -49,13 +49,13 @@ public class Navigator : MonoBehaviour
 //	    	資料來源設定
 	    	public Vector2 ConvertToNavPosition(Vector3 pos)
 	    		{
-	    		 Vector2 tr=new Vector2();
+	    		 Vector2 position=new Vector2();
 	    		 // World X maps to screen x and world Z to inverted y, because GUI y grows
 	    		 // downward, so the player lands at the map centre. With Size 400 and Scale 2, an
 	    		 // enemy 100 units east gives (100+400)/2 = 250, which is 50 px right of centre.
-	    		 tr.x=inposition.x+((pos.x-transform.position.x+Size*Scale/2)/Scale);
-	            	 tr.y=inposition.y+((-(pos.z-transform.position.z)+Size*Scale/2)/Scale);
-	    		 return tr;
+	    		 position.x=inposition.x+((pos.x-transform.position.x+Size*Scale/2)/Scale);
+	            	 position.y=inposition.y+((-(pos.z-transform.position.z)+Size*Scale/2)/Scale);
+	    		 return position;
 	    		}
 //	    	矩陣設置
 		public void DrawNav(GameObject[] enemylists,Texture2D navtexture)
@@ -75,8 +75,8 @@ public class Navigator : MonoBehaviour
 
 	    	public static void AutoResize(int screenWidth, int screenHeight)
 	    		{
-			Vector2 matrix = new Vector2(Screen.width/ (float)screenWidth,Screen.height/ (float)screenHeight);
-			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(matrix.x,matrix.y,1f));
+			Vector2 ratio = new Vector2(Screen.width/ (float)screenWidth,Screen.height/ (float)screenHeight);
+			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(ratio.x,ratio.y,1f));
 	    		}
 
 	    	void OnGUI ()

@@ -7,7 +7,7 @@ public GameObject[] obj;
 public float Delay;
 private float timer;
 public int rand;
-private int s;
+private int spawnIndex;
 public GameObject[] spawn_point;
 
 
@@ -28,11 +28,11 @@ if(zombie.Length < 6){
 	timer = Delay;
 	
 	if(rand <= 12)
-	Instantiate(obj[rand], spawn_point[s].transform.position, obj[rand].transform.rotation);
+	Instantiate(obj[rand], spawn_point[spawnIndex].transform.position, obj[rand].transform.rotation);
 	
 	// Prefab index and spawn point each advance in turn and wrap to zero.
 	if(rand < obj.Length-1) rand += 1; else rand = 0;
-	if(s < spawn_point.Length-1) s += 1; else s = 0;
+	if(spawnIndex < spawn_point.Length-1) spawnIndex += 1; else spawnIndex = 0;
 }
 }
 else
