@@ -41,7 +41,7 @@ public class GUIDE : UnityEngine.MonoBehaviour
 		if (index <= 12)
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(20, 250, Hint_Tex[index].width, Hint_Tex[index].height), Hint_Tex[index]);
 		// The combo picture is drawn only on the last hint, over the hint art.
-		if (index == 12 && index <= 12)
+		if (index == 12)
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(295, 350, combo_Tex.width, combo_Tex.height), combo_Tex);
 	}
 
